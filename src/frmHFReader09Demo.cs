@@ -11,6 +11,113 @@ namespace HFReader09Demo
 {
     public partial class frmHFReader09Demo : Form
     {
+        // The SDK's success code.
+        private const byte OK = 0x00;
+        private byte readerAddr = 0xff;
+        // The handle of the open port, -1 while none is open.
+        private int portIndex = -1;
+        private int fCmdRet = 0x30;
+        private byte Get_ParseMode = 0x00;
+        // The user-defined tab's block size in bytes.
+        private byte UserDefineBlockSize = 4;
+        private bool fIsAppClose = false;
+        private bool fIsScanMode = false;
+        private bool fIsTestMode = false;
+
+        public frmHFReader09Demo()
+        {
+            InitializeComponent();
+        }
+
+        #region Application code for helpers
+        private bool GetCurrentUsePort()
+        {
+            return portIndex != -1;
+        }
+
+        // "0A1B2C" gives 0x0A, 0x1B, 0x2C.
+        private byte[] HexStringToByteArray(string s)
+        {
+            byte[] buffer = new byte[s.Length / 2];
+            for (int i = 0; i < buffer.Length; i++)
+                buffer[i] = Convert.ToByte(s.Substring(i * 2, 2), 16);
+            return buffer;
+        }
+
+        // The bytes as hex pairs with a space between them.
+        private string ByteArrayToHexString(byte[] data)
+        {
+            return BitConverter.ToString(data).Replace("-", " ");
+        }
+
+        private void AddCmdLog(string cmd, int ret)
+        {
+            StatusBar1.Panels[0].Text = cmd + ": " + ((ParameterErrors)ret).ToString();
+        }
+
+        // A tag error also shows the error code the tag returned.
+        private void AddCmdLog(string cmd, int ret, byte errorCode)
+        {
+            AddCmdLog(cmd, ret);
+            if (ret == (int)ParameterErrors.TAG_ERROR)
+                StatusBar1.Panels[0].Text += ", error code 0x" + errorCode.ToString("X2");
+        }
+
+        // Bit 0x01 is non-address mode and bit 0x08 the "Option" write type.
+        private byte GetState(string writeType)
+        {
+            return GetState(4, writeType, true);
+        }
+
+        // Bits 4-6 hold the block size as blockSize / 4 - 1, so 4 bytes give 0x00 and 32 bytes 0x70.
+        private byte GetState(byte blockSize, string writeType, bool isWrite)
+        {
+            byte State = (byte)((blockSize / 4 - 1) << 4);
+            if (!rbAddressMode.Checked)
+                State |= 0x01;
+            if (isWrite && writeType == cbWriteType.Items[1].ToString())
+                State |= 0x08;
+            return State;
+        }
+
+        // Read-modify-write of the parse-mode byte: bit 0x01 is DPPM and bit 0x10 100% modulation.
+        private void SetParseMode()
+        {
+            fCmdRet = StaticClassReaderA.GetParseMode(ref readerAddr, ref Get_ParseMode, portIndex);
+            byte Para_B = Convert.ToByte(rbParseModeDPPM.Checked ? Get_ParseMode | 0x01 : Get_ParseMode & 0xFE);
+            Para_B = Convert.ToByte(rbModulation100.Checked ? Para_B | 0x10 : Para_B & 0xEF);
+            if (fCmdRet == OK)
+            {
+                fCmdRet = StaticClassReaderA.SetParseMode(ref readerAddr, ref Para_B, portIndex);
+            }
+            AddCmdLog("SetParseMode", fCmdRet);
+        }
+        #endregion
+        #region Application code for Open Port and Inventory
+        private void btnOpenComPort_Click(object sender, EventArgs e)
+        {
+            fCmdRet = StaticClassReaderA.OpenComPort((byte)cbComPortList.SelectedIndex, (byte)ComboBox_baud.SelectedIndex, ref readerAddr, ref portIndex);
+            AddCmdLog("Open " + cbComPortList.Text, fCmdRet);
+        }
+
+        private void btnInventory_Click(object sender, EventArgs e)
+        {
+            byte CardNum = 0x00;
+            byte[] UIDs = new byte[8 * 16];
+            cbUIDListforInfo.Items.Clear();
+            cbUserUidList.Items.Clear();
+            fCmdRet = StaticClassReaderA.Inventory(ref readerAddr, UIDs, ref CardNum, portIndex);
+            for (int i = 0; i < CardNum; i++)
+            {
+                byte[] UID = new byte[8];
+                Array.Copy(UIDs, i * 8, UID, 0, 8);
+                string strUID = ByteArrayToHexString(UID).Replace(" ", "");
+                cbUIDListforInfo.Items.Add(strUID);
+                cbUserUidList.Items.Add(strUID);
+            }
+            AddCmdLog("Inventory", fCmdRet);
+        }
+        #endregion
 
                
         #region Application code for Read Multi Block
