@@ -821,9 +821,9 @@ namespace HFReader09Demo
             try
             {
                 Socket udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                // The probe is broadcast to UDP port 65535 on the local network. Modules reply to
-                // the sender.
-                IPEndPoint iep = new IPEndPoint(IPAddress.Broadcast, 65535);
+                // The probe is sent to UDP port 65535 at the search address from the settings
+                // (the broadcast address on the modules' network). Modules reply to the sender.
+                IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
                 EndPoint ep = (EndPoint)iep;
                 udpsender.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                 // The single byte "X" is the search request the modules answer.
@@ -938,7 +938,7 @@ namespace HFReader09Demo
                     Byte[] receivebuffer = new Byte[1024];
                     ListViewItem VI = new ListViewItem();
                     Socket udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                    IPEndPoint iep = new IPEndPoint(IPAddress.Broadcast, 65535);
+                    IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
                     
                     EndPoint ep = (EndPoint)iep;
                     udpsender.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);

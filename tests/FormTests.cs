@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using HFReader09Demo;
 using ReaderA;
@@ -319,6 +320,55 @@ namespace HFReader09Demo.Tests
             Click("button7");
             Assert.Equal("Calibrated", Get<TextBox>("textBox4").Text);
             Assert.Equal("Normal", Get<TextBox>("textBox5").Text);
+        }
+
+        private static bool modulesStarted;
+
+        // Two modules on the stand-in, the second with no names.
+        private void SearchModules(Action search)
+        {
+            if (!modulesStarted)
+            {
+                modulesStarted = true;
+                new Thread(() => EthernetModule.Program.Main(new[] { "127.0.0.1", "00AABBCCDDEE,1001,user,device", "001122334455,1002,," })) { IsBackground = true }.Start();
+                Thread.Sleep(500);
+            }
+            Tab("tpEthernet");
+            search();
+        }
+
+        private string[] Modules
+        {
+            get { return Get<ListView>("listView1").Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text))).ToArray(); }
+        }
+
+        private void Locate(string button, params string[] address)
+        {
+            Modal(() => Click("button23"), dialog =>
+            {
+                TextBox[] parts = dialog.Controls.OfType<TextBox>().ToArray();
+                for (int i = 0; i < address.Length; i++)
+                    parts[i].Text = address[i];
+                Press(button)(dialog);
+            });
+        }
+
+        [Fact]
+        public void SearchListsModules()
+        {
+            SearchModules(() => Click("button21"));
+            Assert.Equal(new[] { "1|00AABBCCDDEE|127.0.0.1|user/device", "2|001122334455|127.0.0.1|" }, Modules);
+        }
+
+        [Fact]
+        public void LocateFillsOnlyTheGivenAddress()
+        {
+            SearchModules(() => Locate("Cancel"));
+            Assert.Empty(Modules);
+            Locate("OK", "127", "0", "0", "1");
+            Assert.Equal(new[] { "1|00AABBCCDDEE|127.0.0.1|user/device" }, Modules);
+            Locate("OK", "127", "0", "0", "2");
+            Assert.Equal(new[] { "1|||" }, Modules);
         }
     }
 }
