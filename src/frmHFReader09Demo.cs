@@ -138,7 +138,7 @@ namespace HFReader09Demo
                 MessageBox.Show("Open ComPort, Please");
             }
 
-            if ((rbAddressMode.Checked) && ((cbUIDListforInfo.Items.Count == 0) || (cbUIDListforInfo.SelectedItem == null)))
+            if ((rbtnUserAddressMode.Checked) && ((cbUserUidList.Items.Count == 0) || (cbUserUidList.SelectedItem == null)))
             {
                 MessageBox.Show("Select UID");
                 return;
@@ -165,12 +165,12 @@ namespace HFReader09Demo
             // because it is passed by ref.
             Target = 0xa0;
 
-            if (!rbAddressMode.Checked)
+            if (!rbtnUserAddressMode.Checked)
             {
                 Target = 0xa1;
             }
             if (rbtnUserAddressMode.Checked)
-                UID = HexStringToByteArray(cbUIDListforInfo.SelectedItem.ToString());
+                UID = HexStringToByteArray(cbUserUidList.SelectedItem.ToString());
             fCmdRet = StaticClassReaderA.CustomizedReadMultipleBlock(ref this.readerAddr, ref Target, UID, StartBlockNum, NumberOfBlocks, Data, ref ValidBlockNum, this.portIndex);
             if (fCmdRet == 0)
             {
@@ -217,7 +217,7 @@ namespace HFReader09Demo
                 MessageBox.Show("Input Correct data");
                 return;
             }
-            if ((rbAddressMode.Checked) && ((cbUIDListforInfo.Items.Count == 0) || (cbUIDListforInfo.SelectedItem == null)))
+            if ((rbtnUserAddressMode.Checked) && ((cbUserUidList.Items.Count == 0) || (cbUserUidList.SelectedItem == null)))
             {
                 MessageBox.Show("Select UID");
                 return;

@@ -251,6 +251,22 @@ namespace HFReader09Demo.Tests
         }
 
         [Fact]
+        public void UserTabAddressModeUsesItsOwnUid()
+        {
+            OpenAndInventory();
+            Tab("tpUserDefine");
+            Choose("cbUserMaxBlockNum", 27);
+            Click("rbtnUserAddressMode");
+            Get<TextBox>("tbUserDataToWrite").Text = "0A0B0C0D";
+            Choose("cbUserBlockNumber", 5);
+            Assert.Equal("Select UID", Message("btnUserWriteSingleBlock"));
+            Choose("cbUserUidList", 1);
+            Click("btnUserWriteSingleBlock");
+            Assert.Equal("Write Single Block: SUCCESS", Status);
+            Assert.Equal(new[] { "5:00 0A0B0C0D" }, ReadBack(5, 5));
+        }
+
+        [Fact]
         public void ParseModeBitsChangeAndKeepTheOthers()
         {
             Click("btnOpenComPort");
