@@ -165,18 +165,20 @@ namespace ReaderA
         // Power by index, 0 to 39.
         public static int SetPwr(ref byte ComAdr, ref byte Index, int PortHandle)
         {
-            if (Check(PortHandle) != 0 || Index > 39)
-                return Check(PortHandle) != 0 ? Check(PortHandle) : (int)ParameterErrors.PARAMETER_ERROR;
-            power = Index;
-            return (int)ParameterErrors.SUCCESS;
+            return SetPower(Index, 39, PortHandle);
         }
 
         // Power by value, 0 to 99.
         public static int SetPwrByValue(ref byte ComAdr, ref byte Pwr, int PortHandle)
         {
-            if (Check(PortHandle) != 0 || Pwr > 99)
+            return SetPower(Pwr, 99, PortHandle);
+        }
+
+        private static int SetPower(byte value, byte max, int PortHandle)
+        {
+            if (Check(PortHandle) != 0 || value > max)
                 return Check(PortHandle) != 0 ? Check(PortHandle) : (int)ParameterErrors.PARAMETER_ERROR;
-            power = Pwr;
+            power = value;
             return (int)ParameterErrors.SUCCESS;
         }
 
