@@ -3,6 +3,7 @@
 // and answers the calls the form makes from that state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ReaderA
 {
@@ -62,7 +63,7 @@ namespace ReaderA
             if ((State & 0x01) != 0)
                 return tags[0];
             foreach (Tag tag in tags)
-                if (UID != null && Convert.ToBase64String(tag.UID) == Convert.ToBase64String(UID))
+                if (UID != null && tag.UID.SequenceEqual(UID))
                     return tag;
             return null;
         }
