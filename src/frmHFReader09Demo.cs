@@ -136,6 +136,7 @@ namespace HFReader09Demo
             if (GetCurrentUsePort() == false)
             {
                 MessageBox.Show("Open ComPort, Please");
+                return;
             }
 
             if ((rbtnUserAddressMode.Checked) && ((cbUserUidList.Items.Count == 0) || (cbUserUidList.SelectedItem == null)))
@@ -208,6 +209,7 @@ namespace HFReader09Demo
             if (GetCurrentUsePort() == false)
             {
                 MessageBox.Show("Open ComPort, Please");
+                return;
             }
 
             // The text must hold two hex characters per byte of one block. A block size of 4 needs
@@ -673,6 +675,7 @@ namespace HFReader09Demo
             if (GetCurrentUsePort() == false)
             {
                 MessageBox.Show("Open ComPort, Please");
+                return;
             }
             // Block size in bytes is (index + 1) * 4, and each byte is two hex characters. For
             // example, size index 1 (8 bytes) over blocks 2 to 4 needs 8 * 2 * 3 = 48 characters.
@@ -818,9 +821,10 @@ namespace HFReader09Demo
 
             Byte[] receivebuffer = new Byte[1024];
             ListViewItem VI = new ListViewItem();
+            Socket udpsender = null;
             try
             {
-                Socket udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 // The probe is sent to UDP port 65535 at the search address from the settings
                 // (the broadcast address on the modules' network). Modules reply to the sender.
                 IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
@@ -887,11 +891,16 @@ namespace HFReader09Demo
                         }
                     }
                 }
-                udpsender.Close();
             }
             catch (Exception ex)
             {
                 ex.ToString();
+            }
+            finally
+            {
+                // The socket is closed whether the search ends by a timeout or after 255 replies.
+                if (udpsender != null)
+                    udpsender.Close();
             }
             
         }
@@ -927,6 +936,7 @@ namespace HFReader09Demo
             DialogResult result = locateform.ShowDialog();
             if (result == DialogResult.OK)
             {
+                Socket udpsender = null;
                 try
                 {
                     string ip;
@@ -937,7 +947,7 @@ namespace HFReader09Demo
                     string cs;
                     Byte[] receivebuffer = new Byte[1024];
                     ListViewItem VI = new ListViewItem();
-                    Socket udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                    udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
                     
                     EndPoint ep = (EndPoint)iep;
@@ -996,11 +1006,16 @@ namespace HFReader09Demo
                             break;
                         }
                     }
-                    udpsender.Close();
                 }
                 catch (Exception ex)
                 {
                     ex.ToString();
+                }
+                finally
+                {
+                    // Closed also when no module replies and the receive times out.
+                    if (udpsender != null)
+                        udpsender.Close();
                 }
             }
             // The dialog is disposed on every path, including Cancel, because ShowDialog does not
