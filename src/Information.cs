@@ -3,6 +3,6 @@ namespace HFReader09Demo
     // The fields of the last Ethernet module found by the search.
     public static class Information
     {
-        public static string IP, usename, dsname, mac, portnum, tup, rm, cm, ct, fc, dt, br, pr, bb, rc, ml, md, di, dp, gi, nm;
+        public static string IP, username, dsname, mac, portnum, tup, rm, cm, ct, fc, dt, br, pr, bb, rc, ml, md, di, dp, gi, nm;
     }
 }

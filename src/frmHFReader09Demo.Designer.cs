@@ -7,10 +7,10 @@ namespace HFReader09Demo
         private TabControl tabControl1;
         private TabPage tpReaderParameter, tpISO15693, tpScanMode, tpUserDefine, tpEthernet;
         private ComboBox cbComPortList, ComboBox_baud, comboBox_baud2, comboBox1, comboBox2;
-        private ComboBox cbUIDListforInfo, cbBlockSize, cbBeginBlok, cbEndBlockNum, cbWriteType;
+        private ComboBox cbUIDListforInfo, cbBlockSize, cbBeginBlock, cbEndBlockNum, cbWriteType;
         private ComboBox cbUserUidList, cbUserMaxBlockNum, cbUserBlockNumber, cbUserStartBlockNumber, cbUserEndBlockNumber, cbUserWriteType;
         private Button btnOpenComPort, button1, button2, button3, button4, button5, button6, button7, button21, button23;
-        private Button btnInventory, btnGetSystemInfo, btnSelect, btnStayQuite, btnReadSingleBlock, btnWriteSingleBlock, btnLcokBlock, btnReadMultiBlock, btWriteMultipleBlock, btLockMultipleBlock;
+        private Button btnInventory, btnGetSystemInfo, btnSelect, btnStayQuiet, btnReadSingleBlock, btnWriteSingleBlock, btnLockBlock, btnReadMultiBlock, btWriteMultipleBlock, btLockMultipleBlock;
         private Button btnUserReadSingleBlock, btnUserReadMultiBlock, btnUserWriteSingleBlock;
         private GroupBox groupBox7, groupBox10, groupBox14, groupBox15, groupBox23, groupBox24, groupBox25, groupBox26, groupBox27;
         private GroupBox gbpAFI, gbpDSFID, gbpOtherCmd;
@@ -119,23 +119,23 @@ namespace HFReader09Demo
             this.btnGetSystemInfo = Add(page, new Button(), "Get System Info", 330, 85, 120, 25);
             this.gbpOtherCmd = Add(page, new GroupBox(), "Other Commands", 10, 125, 310, 55);
             this.btnSelect = Add(this.gbpOtherCmd, new Button(), "Select", 10, 20, 100, 25);
-            this.btnStayQuite = Add(this.gbpOtherCmd, new Button(), "Stay Quiet", 120, 20, 100, 25);
+            this.btnStayQuiet = Add(this.gbpOtherCmd, new Button(), "Stay Quiet", 120, 20, 100, 25);
             this.gbpAFI.Enabled = this.gbpDSFID.Enabled = this.btnGetSystemInfo.Enabled = this.gbpOtherCmd.Enabled = false;
             Add(page, new Label(), "Block size, begin, end, write type, data", 10, 190, 400, 15);
             this.cbBlockSize = AddList(page, 10, 208, 60, "4", "8", "12", "16", "20", "24", "28", "32");
             this.cbBlockSize.SelectedIndex = 0;
-            this.cbBeginBlok = AddList(page, 80, 208, 60, Numbers(28));
+            this.cbBeginBlock = AddList(page, 80, 208, 60, Numbers(28));
             this.cbEndBlockNum = AddList(page, 150, 208, 60, Numbers(28));
             this.cbWriteType = AddList(page, 220, 208, 80, "Normal", "Option");
             this.cbWriteType.SelectedIndex = 0;
             this.tbDataToWrite = Add(page, new TextBox(), "", 10, 238, 610, 20);
             this.btnReadSingleBlock = Add(page, new Button(), "Read Single Block", 10, 268, 130, 25);
             this.btnWriteSingleBlock = Add(page, new Button(), "Write Single Block", 150, 268, 130, 25);
-            this.btnLcokBlock = Add(page, new Button(), "Lock Block", 290, 268, 130, 25);
+            this.btnLockBlock = Add(page, new Button(), "Lock Block", 290, 268, 130, 25);
             this.btnReadMultiBlock = Add(page, new Button(), "Read Multiple Block", 10, 298, 130, 25);
             this.btWriteMultipleBlock = Add(page, new Button(), "Write Multiple Block", 150, 298, 130, 25);
             this.btLockMultipleBlock = Add(page, new Button(), "Lock Multiple Block", 290, 298, 130, 25);
-            this.btnReadSingleBlock.Enabled = this.btnWriteSingleBlock.Enabled = this.btnLcokBlock.Enabled = false;
+            this.btnReadSingleBlock.Enabled = this.btnWriteSingleBlock.Enabled = this.btnLockBlock.Enabled = false;
             this.btnReadMultiBlock.Enabled = this.btWriteMultipleBlock.Enabled = this.btLockMultipleBlock.Enabled = false;
 
             // Scan mode
@@ -194,7 +194,7 @@ namespace HFReader09Demo
 
             this.Load += new System.EventHandler(this.frmHFReader09Demo_Load);
             this.Load += new System.EventHandler(this.frmHFReader0Demo_Load);
-            this.FormClosing += new FormClosingEventHandler(this.frmHF000Demo_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(this.frmHFReader09Demo_FormClosing);
             this.cbComPortList.SelectedIndexChanged += new System.EventHandler(this.cbComPortList_SelectedIndexChanged);
             this.btnOpenComPort.Click += new System.EventHandler(this.btnOpenComPort_Click);
             this.groupBox7.Enter += new System.EventHandler(this.groupBox7_Enter);
@@ -215,9 +215,9 @@ namespace HFReader09Demo
             this.rbNonAddressMode.Click += new System.EventHandler(this.rbSelectMode_Click);
             this.btnInventory.Click += new System.EventHandler(this.btnInventory_Click);
             this.cbUIDListforInfo.SelectedIndexChanged += new System.EventHandler(this.cbUIDListforInfo_SelectedIndexChanged);
-            this.cbBeginBlok.SelectedIndexChanged += new System.EventHandler(this.cbBeginBlok_SelectedIndexChanged);
-            this.cbBeginBlok.SelectedIndexChanged += new System.EventHandler(this.cbBlockNumToOperation_SelectedIndexChanged);
-            this.cbEndBlockNum.SelectedIndexChanged += new System.EventHandler(this.cbBeginBlok_SelectedIndexChanged);
+            this.cbBeginBlock.SelectedIndexChanged += new System.EventHandler(this.cbBeginBlock_SelectedIndexChanged);
+            this.cbBeginBlock.SelectedIndexChanged += new System.EventHandler(this.cbBlockNumToOperation_SelectedIndexChanged);
+            this.cbEndBlockNum.SelectedIndexChanged += new System.EventHandler(this.cbBeginBlock_SelectedIndexChanged);
             this.cbEndBlockNum.SelectedIndexChanged += new System.EventHandler(this.cbBlockNumToOperation_SelectedIndexChanged);
             this.btWriteMultipleBlock.Click += new System.EventHandler(this.btWriteMultipleBlock_Click);
             this.btLockMultipleBlock.Click += new System.EventHandler(this.btLockMultipleBlock_Click);

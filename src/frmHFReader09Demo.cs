@@ -333,7 +333,7 @@ namespace HFReader09Demo
         private void rbSelectMode_Click(object sender, EventArgs e)
         {
             btnSelect.Enabled = false;
-            btnStayQuite.Enabled = false;
+            btnStayQuiet.Enabled = false;
 
             // The UID list is only usable in address mode, because the other modes send no UID.
             if (!rbAddressMode.Checked)
@@ -344,7 +344,7 @@ namespace HFReader09Demo
         }
         #endregion
         #region Application code for Read Multi Block
-        private void cbBeginBlok_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbBeginBlock_SelectedIndexChanged(object sender, EventArgs e)
         {
             btnReadMultiBlock.Enabled = true;
             btLockMultipleBlock.Enabled = true;
@@ -361,7 +361,7 @@ namespace HFReader09Demo
             btnWriteSingleBlock.Enabled = true;
             btLockMultipleBlock.Enabled = true;
             btWriteMultipleBlock.Enabled = true;
-            btnLcokBlock.Enabled = true;
+            btnLockBlock.Enabled = true;
         }
         #endregion
         #region Application code for others 
@@ -372,7 +372,7 @@ namespace HFReader09Demo
             btnUserWriteSingleBlock.Enabled = true;
         }
 
-        private void frmHF000Demo_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmHFReader09Demo_FormClosing(object sender, FormClosingEventArgs e)
         {
             // All three flags are raised on close so that anything checking them sees the form is
             // ending.
@@ -679,7 +679,7 @@ namespace HFReader09Demo
             }
             // Block size in bytes is (index + 1) * 4, and each byte is two hex characters. For
             // example, size index 1 (8 bytes) over blocks 2 to 4 needs 8 * 2 * 3 = 48 characters.
-            if (tbDataToWrite.Text.Length != ((cbBlockSize.SelectedIndex + 1) * 4) * 2 * (cbEndBlockNum.SelectedIndex - cbBeginBlok.SelectedIndex + 1))
+            if (tbDataToWrite.Text.Length != ((cbBlockSize.SelectedIndex + 1) * 4) * 2 * (cbEndBlockNum.SelectedIndex - cbBeginBlock.SelectedIndex + 1))
             {
                 MessageBox.Show("Input Correct Data");
                 return;
@@ -690,15 +690,15 @@ namespace HFReader09Demo
                 return;
             }
 
-            BeginBlock = (byte)cbBeginBlok.SelectedIndex;
+            BeginBlock = (byte)cbBeginBlock.SelectedIndex;
             if (cbEndBlockNum.SelectedIndex < BeginBlock)
             {
                 MessageBox.Show("Block Number Error");
                 return;
             }
-            BlockNum = (byte)(cbEndBlockNum.SelectedIndex - cbBeginBlok.SelectedIndex + 1);
+            BlockNum = (byte)(cbEndBlockNum.SelectedIndex - cbBeginBlock.SelectedIndex + 1);
 
-            Byte[] WriteData = new Byte[((cbBlockSize.SelectedIndex + 1) * 4) * (cbEndBlockNum.SelectedIndex - cbBeginBlok.SelectedIndex + 1)];
+            Byte[] WriteData = new Byte[((cbBlockSize.SelectedIndex + 1) * 4) * (cbEndBlockNum.SelectedIndex - cbBeginBlock.SelectedIndex + 1)];
 
             WriteData = HexStringToByteArray(tbDataToWrite.Text);
             if (rbAddressMode.Checked)
@@ -745,13 +745,13 @@ namespace HFReader09Demo
                 return;
             }             
 
-            BeginBlock = (byte)cbBeginBlok.SelectedIndex;
+            BeginBlock = (byte)cbBeginBlock.SelectedIndex;
             if (cbEndBlockNum.SelectedIndex < BeginBlock)
             {
                 MessageBox.Show("Block Number Error");
                 return;
             }
-            BlockNum = (byte)(cbEndBlockNum.SelectedIndex - cbBeginBlok.SelectedIndex + 1);
+            BlockNum = (byte)(cbEndBlockNum.SelectedIndex - cbBeginBlock.SelectedIndex + 1);
             // The user must confirm before the lock command is issued. Cancel returns without
             // sending anything.
             if (MessageBox.Show(this, "Lock Appointed Block ?", "Lock", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
@@ -774,7 +774,7 @@ namespace HFReader09Demo
             }
             else
             {
-                AddCmdLog(this.btnLcokBlock.Text, fCmdRet);
+                AddCmdLog(this.btnLockBlock.Text, fCmdRet);
             }
         }
 
@@ -797,7 +797,7 @@ namespace HFReader09Demo
             listView1.Items.Clear();
             string cs;
             Information.IP = "";
-            Information.usename = "";
+            Information.username = "";
             Information.dsname = "";
             Information.mac = "";
             Information.portnum = "";
@@ -870,20 +870,20 @@ namespace HFReader09Demo
                             // and "dev".
                             int c = st.Length - k - 8;
                             string ss = st.Substring(k + 8, c);
-                            Information.usename = ss.Substring(0, ss.IndexOf('/'));
+                            Information.username = ss.Substring(0, ss.IndexOf('/'));
                             Information.dsname = ss.Substring(ss.IndexOf('/') + 1, ss.Length - ss.IndexOf('/') - 1);
                             // The endpoint prints as "address:port", so the text before ':' is the
                             // address.
                             Information.IP = ep.ToString().Substring(0, ep.ToString().IndexOf(':'));
                             // && binds tighter than ||, so the name column is blank when both
                             // names are empty, or when the device name is just "/".
-                            if (Information.usename == "" && Information.dsname == "" || Information.dsname == "/")
+                            if (Information.username == "" && Information.dsname == "" || Information.dsname == "/")
                             {
                                 cs = "";
                             }
                             else
                             {
-                                cs = Information.usename + "/" + Information.dsname;
+                                cs = Information.username + "/" + Information.dsname;
                             }
                             VI.SubItems[1].Text = Information.mac;
                             VI.SubItems[2].Text = Information.IP;
@@ -912,7 +912,7 @@ namespace HFReader09Demo
         private void button23_Click(object sender, EventArgs e) //locate module for setting IP
         {
             Information.IP = "";
-            Information.usename = "";
+            Information.username = "";
             Information.dsname = "";
             Information.mac = "";
             Information.portnum = "";
@@ -983,16 +983,16 @@ namespace HFReader09Demo
                                 k = st.IndexOf('*');
                                 int c = st.Length - k - 8;
                                 string ss = st.Substring(k + 8, c);
-                                Information.usename = ss.Substring(0, ss.IndexOf('/'));
+                                Information.username = ss.Substring(0, ss.IndexOf('/'));
                                 Information.dsname = ss.Substring(ss.IndexOf('/') + 1, ss.Length - ss.IndexOf('/') - 1);
                                 Information.IP = ep.ToString().Substring(0, ep.ToString().IndexOf(':'));
-                                if (Information.usename == "" && Information.dsname == "" || Information.dsname == "/")
+                                if (Information.username == "" && Information.dsname == "" || Information.dsname == "/")
                                 {
                                     cs = "";
                                 }
                                 else
                                 {
-                                    cs = Information.usename + "/" + Information.dsname;
+                                    cs = Information.username + "/" + Information.dsname;
                                 }
                                 // Columns are filled only when the reply's source matches the
                                 // entered address. Otherwise the row added above stays blank.

@@ -117,7 +117,7 @@ namespace HFReader09Demo.Tests
         private void WriteMultiple(int begin, int end, string data)
         {
             Tab("tpISO15693");
-            Choose("cbBeginBlok", begin);
+            Choose("cbBeginBlock", begin);
             Choose("cbEndBlockNum", end);
             Get<TextBox>("tbDataToWrite").Text = data;
             Click("btWriteMultipleBlock");
@@ -211,11 +211,11 @@ namespace HFReader09Demo.Tests
         public void LockMultipleBlocksAfterOk()
         {
             OpenAndInventory();
-            Choose("cbBeginBlok", 10);
+            Choose("cbBeginBlock", 10);
             Choose("cbEndBlockNum", 11);
             Assert.Equal("Lock Appointed Block ?", Modal(() => Click("btLockMultipleBlock"), Press("OK")));
             Assert.Equal("LockMultipleBlock Successed!", Status);
-            Choose("cbBeginBlok", 12);
+            Choose("cbBeginBlock", 12);
             Choose("cbEndBlockNum", 12);
             Modal(() => Click("btLockMultipleBlock"), Press("Cancel"));
             Assert.Equal(new[] { "10:01 00000000", "11:01 00000000", "12:00 00000000" }, ReadBack(10, 12));
