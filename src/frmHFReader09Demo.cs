@@ -131,7 +131,7 @@ namespace HFReader09Demo
             byte StartBlockNum = 0x00;
             byte NumberOfBlocks = 0x00;
             byte Blocksize = 0x00;
-            byte[] UID = new byte[(int)8];
+            byte[] UID = new byte[8];
 
             if (GetCurrentUsePort() == false)
             {
@@ -173,7 +173,7 @@ namespace HFReader09Demo
             if (rbtnUserAddressMode.Checked)
                 UID = HexStringToByteArray(cbUserUidList.SelectedItem.ToString());
             fCmdRet = StaticClassReaderA.CustomizedReadMultipleBlock(ref this.readerAddr, ref Target, UID, StartBlockNum, NumberOfBlocks, Data, ref ValidBlockNum, this.portIndex);
-            if (fCmdRet == 0)
+            if (fCmdRet == OK)
             {
                 frmMultipleBlockDataList MultipleBlockDataList = new frmMultipleBlockDataList();
                 string DataToDisplay = ByteArrayToHexString(Data).Replace(" ", "");
@@ -203,7 +203,7 @@ namespace HFReader09Demo
             byte ValidBlockNum = 0x00;
             int fCmdRet = 0x30;
 
-            byte[] Address = new byte[(int)8];
+            byte[] Address = new byte[8];
             byte WriteBlockNum = 0x00;
 
             if (GetCurrentUsePort() == false)
@@ -448,7 +448,7 @@ namespace HFReader09Demo
             }
             // The new mode is sent only when the read succeeded, so a failed read never writes a
             // byte built from stale bits.
-            if (GetCmdRet == (byte)OK)
+            if (GetCmdRet == OK)
             {
                 fCmdRet = StaticClassReaderA.SetParseMode(ref readerAddr, ref Para_B, portIndex);
             }
@@ -466,7 +466,7 @@ namespace HFReader09Demo
             // The current mode byte is read first so that setting bit 0x20 keeps every other bit
             // unchanged.
             int GetCmdRet = ReaderA.StaticClassReaderA.GetParseMode(ref readerAddr, ref Get_ParseMode, portIndex);           
-            if (GetCmdRet == (byte)OK)
+            if (GetCmdRet == OK)
             {
                 if (radioButton3.Checked)
                 {
@@ -481,7 +481,7 @@ namespace HFReader09Demo
                     fCmdRet = StaticClassReaderA.SetParseMode(ref readerAddr, ref Para_B, portIndex);
                     // If the reader rejects the change, the radio buttons are put back so the
                     // screen still matches the reader.
-                    if (fCmdRet != (byte)OK)
+                    if (fCmdRet != OK)
                     {
                         radioButton3.Checked = false;
                         radioButton3.Enabled = true;
@@ -499,7 +499,7 @@ namespace HFReader09Demo
         {
             byte Para_B = 0x00;
             int GetCmdRet = ReaderA.StaticClassReaderA.GetParseMode(ref readerAddr, ref Get_ParseMode, portIndex);            
-            if (GetCmdRet == (byte)OK)
+            if (GetCmdRet == OK)
             {
                 if (radioButton4.Checked)
                 {
@@ -515,7 +515,7 @@ namespace HFReader09Demo
                     fCmdRet = StaticClassReaderA.SetParseMode(ref readerAddr, ref Para_B, portIndex);
                     // On failure the buttons return to the acceleration-on state, since the reader
                     // did not change.
-                    if (fCmdRet != (byte)OK)
+                    if (fCmdRet != OK)
                     {
                         radioButton3.Checked = true;
                         radioButton3.Enabled = false;
@@ -609,12 +609,12 @@ namespace HFReader09Demo
 
             fCmdRet = StaticClassReaderA.GetPwr(ref readerAddr, ref dBm, ref TempCentigrade,portIndex);            
             
-            if (fCmdRet == (byte)OK)
+            if (fCmdRet == OK)
             {
                 Label_Alarm.Visible = true;
                 // Bit 7 of the returned power byte is an alarm flag and the low 7 bits are the
                 // power value. For example, 0x9E shows red and 30.
-                if (Convert.ToInt32(dBm & 0x80) == 0) { this.Label_Alarm.ForeColor = Color.LawnGreen; }
+                if ((dBm & 0x80) == 0) { this.Label_Alarm.ForeColor = Color.LawnGreen; }
                 else { this.Label_Alarm.ForeColor = Color.Red; }
                 this.textBox2.Text = Convert.ToString(dBm & 0x7F);
                 textBox3.Text = Convert.ToString(TempCentigrade);
@@ -644,19 +644,19 @@ namespace HFReader09Demo
             byte AntennaStatus=0x00;
             fCmdRet = StaticClassReaderA.CheckAntenna(ref readerAddr, ref AntennaStatus,portIndex);
 
-            if (fCmdRet == (byte)OK)
+            if (fCmdRet == OK)
             {
                 // Bit 0x80 clear means the antenna is calibrated.
-                if (Convert.ToInt32(AntennaStatus & 0x80) == 0) { this.textBox4.Text = "Calibrated"; }
+                if ((AntennaStatus & 0x80) == 0) { this.textBox4.Text = "Calibrated"; }
                 else { this.textBox4.Text = "Without calibration"; }
                 // Bit 0x01 marks an abnormal antenna. When it is set, bit 0x02 tells which of the
                 // two fault kinds applies.
-                if (Convert.ToInt32(AntennaStatus & 0x01) == 0) 
+                if ((AntennaStatus & 0x01) == 0) 
                 { textBox5.Text = "Normal"; }
                 else
                 {
-                    if (Convert.ToInt32(AntennaStatus & 0x02) == 0) textBox5.Text = "Abnormal(Ultra-cap)";
-                    if (Convert.ToInt32(AntennaStatus & 0x02) == 0x02) textBox5.Text = "Abnormal(Super-threshold)";
+                    if ((AntennaStatus & 0x02) == 0) textBox5.Text = "Abnormal(Ultra-cap)";
+                    if ((AntennaStatus & 0x02) == 0x02) textBox5.Text = "Abnormal(Super-threshold)";
                 }
                 
             }
@@ -709,7 +709,7 @@ namespace HFReader09Demo
             Target = GetState((byte)((cbBlockSize.SelectedIndex + 1) * 4), cbWriteType.SelectedItem.ToString(), true);
             fCmdRet = StaticClassReaderA.WriteMultipleBlock(ref this.readerAddr, ref Target, ID, BeginBlock, BlockNum, WriteData, ref Err, this.portIndex);
 
-            if (fCmdRet == (int)OK)
+            if (fCmdRet == OK)
             {
                 StatusBar1.Panels[0].Text = "WriteMultipleBlock Successed!";
             }
@@ -764,7 +764,7 @@ namespace HFReader09Demo
             Target = GetState(cbWriteType.SelectedItem.ToString());
             fCmdRet = StaticClassReaderA.LockMultipleBlock(ref this.readerAddr, ref Target, ID, BeginBlock, BlockNum, ref Err, this.portIndex);
 
-            if (fCmdRet == (int)OK)
+            if (fCmdRet == OK)
             {
                 StatusBar1.Panels[0].Text = "LockMultipleBlock Successed!";
             }
@@ -828,7 +828,7 @@ namespace HFReader09Demo
                 // The probe is sent to UDP port 65535 at the search address from the settings
                 // (the broadcast address on the modules' network). Modules reply to the sender.
                 IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
-                EndPoint ep = (EndPoint)iep;
+                EndPoint ep = iep;
                 udpsender.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                 // The single byte "X" is the search request the modules answer.
                 string sendstr = "X";
@@ -950,7 +950,7 @@ namespace HFReader09Demo
                     udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
                     
-                    EndPoint ep = (EndPoint)iep;
+                    EndPoint ep = iep;
                     udpsender.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                     string sendstr = "X";
                     Byte[] sendbytes = Encoding.ASCII.GetBytes(sendstr);
