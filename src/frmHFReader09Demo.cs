@@ -127,7 +127,6 @@ namespace HFReader09Demo
             byte ValidBlockNum = 0x00;
             int fCmdRet = 0x30;
 
-            byte Address = 0x00;
             byte StartBlockNum = 0x00;
             byte NumberOfBlocks = 0x00;
             byte Blocksize = 0x00;
@@ -161,7 +160,6 @@ namespace HFReader09Demo
             // buffer holds Blocksize + 1 bytes per block. For example, a block size of 4 and 3
             // blocks give 15 bytes.
             Byte[] Data = new Byte[(Blocksize + 1) * NumberOfBlocks];
-            Byte[] BlockSecStatus = new Byte[NumberOfBlocks];
             // 0xa0 is sent in address mode and 0xa1 otherwise. The reader may update this byte
             // because it is passed by ref.
             Target = 0xa0;
@@ -225,8 +223,7 @@ namespace HFReader09Demo
                 return;
             }                
 
-            Byte[] Data = new Byte[UserDefineBlockSize];            
-            Data = HexStringToByteArray(tbUserDataToWrite.Text);
+            Byte[] Data = HexStringToByteArray(tbUserDataToWrite.Text);
 
             if (rbtnUserAddressMode.Checked)
                 Address = HexStringToByteArray(cbUserUidList.SelectedItem.ToString());
@@ -698,9 +695,7 @@ namespace HFReader09Demo
             }
             BlockNum = (byte)(cbEndBlockNum.SelectedIndex - cbBeginBlock.SelectedIndex + 1);
 
-            Byte[] WriteData = new Byte[((cbBlockSize.SelectedIndex + 1) * 4) * (cbEndBlockNum.SelectedIndex - cbBeginBlock.SelectedIndex + 1)];
-
-            WriteData = HexStringToByteArray(tbDataToWrite.Text);
+            Byte[] WriteData = HexStringToByteArray(tbDataToWrite.Text);
             if (rbAddressMode.Checked)
                 ID = HexStringToByteArray(cbUIDListforInfo.SelectedItem.ToString());
 
@@ -819,8 +814,7 @@ namespace HFReader09Demo
             Information.nm = "";
 
 
-            Byte[] receivebuffer = new Byte[1024];
-            ListViewItem VI = new ListViewItem();
+            ListViewItem VI;
             Socket udpsender = null;
             try
             {
@@ -945,8 +939,7 @@ namespace HFReader09Demo
                     ip = locateform.IP1 + "." + locateform.IP2 + "." + locateform.IP3 + "." + locateform.IP4;
                     listView1.Items.Clear();
                     string cs;
-                    Byte[] receivebuffer = new Byte[1024];
-                    ListViewItem VI = new ListViewItem();
+                    ListViewItem VI;
                     udpsender = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     IPEndPoint iep = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ModuleSearchAddress"]), 65535);
                     
